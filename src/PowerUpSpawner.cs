@@ -1,0 +1,95 @@
+using UnityEngine;
+using System;
+/// <summary>
+/// Spawner picks by enum index, so a new value needs a new case in SpawnPowerUp.
+/// </summary>
+public enum PowerUp {Battery, Roller};
+//si hay que ampliar en uno, hay que mofificar la funcion
+public class PowerUpSpawner : MonoBehaviour {
+ 
+    public GameObject BatteryPrefab;
+    public GameObject RollerPrefab;
+ 
+    private bool counting;//para lanzar el timer
+    private bool gameActive;//alias startgame y marca en bucle la mecanica
+    private float timeCounter;
+    
+    public int powerupCounter;
+    public bool funciona;
+    
+    
+    private void OnEnable() {
+        EventController.OnGameStart += gameStarted;
+        EventController.OnGameEnd += gameEnded;
+        EventController.OnPickPowerUp += PickPowerUp;
+    }
+    
+    private void OnDisable() {
+        EventController.OnGameStart -= gameStarted;
+        EventController.OnGameEnd -= gameEnded;
+        EventController.OnPickPowerUp -= PickPowerUp;
+        
+    }
+    
+    private void gameStarted() {
+        gameActive = true;
+        StartGame();
+    }
+    
+    private void gameEnded() {
+        gameActive = false;
+    }
+    
+    
+    
+    public void StartGame() {
+        counting = true;
+    }
+    // Use this for initialization
+    void Start() {
+    }
+    
+    // Update is called once per frame
+    void Update() {
+        if (gameActive) {
+            timeCounter += Time.deltaTime;
+            // Every 6 seconds one spawns if fewer than about 5 are on the field. Subtracting 6
+            // keeps leftover time, but a capped spawn keeps accumulating and then fires every
+            // frame once the cap frees up.
+            if (timeCounter >= 6f && powerupCounter <= 3f) {
+                timeCounter -= 6;
+                funciona = true;
+                SpawnPowerUp();
+                powerupCounter++;
+            }
+            
+        }
+    }
+    private void SpawnPowerUp() {
+        
+        //aleatorio entero rango de longitud de la enumeracion POWERUPS
+        int length = Enum.GetValues(typeof(PowerUp)).Length;
+        // Random.Range with ints excludes the max, so every enum value is reachable.
+        switch (UnityEngine.Random.Range(0, length)) {
+            
+            case (int)PowerUp.Battery:
+                GameObject shipGO = Instantiate(BatteryPrefab);
+                shipGO.transform.position = GlobalValues.getRandomPosition();
+                break;
+            
+            case (int)PowerUp.Roller:
+                GameObject shipGO2 = Instantiate(RollerPrefab);
+                shipGO2.transform.position = GlobalValues.getRandomPosition();
+                break;
+        }
+        
+    }
+    
+    /// <summary>
+    /// Each pickup frees one slot under the spawn cap.
+    /// </summary>
+    private void PickPowerUp() {
+        powerupCounter --;
+    }
+    
+}
