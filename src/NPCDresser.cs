@@ -131,7 +131,7 @@ public class NPCDresser : MonoBehaviour {
     // loads the default sprites
     public static Sprite getPlayerMainSprite(PlayerType type) {
 		// Any type other than POP gets the glam sprite.
-		if (type == PlayerType.POP) {
+		if (type == PlayerType.PlayerPop) {
 			if (popMainSprite == null) {
                 popMainSprite = Resources.Load<Sprite>("");
             }
