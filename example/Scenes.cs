@@ -20,13 +20,13 @@ public static class Scenes {
 	}
 
 	static T Make<T>(string name, Transform parent = null) where T : Component, new() {
-		var go = new GameObject(name);
-		go.transform.SetParent(parent);
-		return go.AddComponent<T>();
+		return Child(name, parent).AddComponent<T>();
 	}
 
 	static GameObject Child(string name, Transform parent) {
-		return Make<Transform>(name, parent).gameObject;
+		var go = new GameObject(name);
+		go.transform.SetParent(parent);
+		return go;
 	}
 
 	static Sprite Art(string name) {
