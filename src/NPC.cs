@@ -178,7 +178,8 @@ public class NPC : MonoBehaviour
     }
 
     /// <summary>
-    /// The dancer shows its front-facing sprite while it pauses.
+    /// The dancer shows its front-facing sprite while it pauses. A conquest begun in the pause keeps
+    /// it standing, and EndConquering or ReceiveUlti, if either came first, has set its next target.
     /// </summary>
     IEnumerator waitAndMoveAgain()
     {
@@ -186,7 +187,10 @@ public class NPC : MonoBehaviour
         npcSprite.sprite = spriteMid;
         yield return new WaitForSeconds(RandomWaitTime);
 
-        setNewTarget();
+        if (!moving && !conquering)
+        {
+            setNewTarget();
+        }
     }
 
     public void StartConquering(PlayerType _playerType)

@@ -54,13 +54,15 @@ public class PowerUpSpawner : MonoBehaviour {
         if (gameActive) {
             timeCounter += Time.deltaTime;
             // Every 6 seconds one spawns if fewer than about 5 are on the field. Subtracting 6
-            // keeps leftover time, but a capped spawn keeps accumulating and then fires every
-            // frame once the cap frees up.
+            // keeps leftover time; while capped the timer holds at 6, so a freed slot fills at
+            // once and the next one 6 seconds later.
             if (timeCounter >= 6f && powerupCounter <= 3f) {
                 timeCounter -= 6;
                 funciona = true;
                 SpawnPowerUp();
                 powerupCounter++;
+            } else if (timeCounter > 6f) {
+                timeCounter = 6f;
             }
             
         }

@@ -177,6 +177,13 @@ public class GameTests {
 		Assert.Equal(share, Find<Image>("PopBg").fillAmount, 3);
 		Assert.Equal(share, Find<AudioSource>("PopSong").volume, 3);
 		Assert.Equal((1 - share) / 1.5f, Find<AudioSource>("GrisSong").volume, 3);
+		Input.Release(KeyCode.E);
+		Engine.Run(3);
+		List<NPC> pausing = Place(10, At("Glam")).Where(n => Look(n).StartsWith("NPC_gris") && Look(n).EndsWith("_mid")).ToList();
+		Input.Press(KeyCode.RightControl);
+		Engine.Run(0.35f);
+		Assert.NotEmpty(pausing);
+		Assert.All(pausing, n => Assert.EndsWith("_mid", Look(n)));
 	}
 
 	[Fact]
