@@ -62,7 +62,7 @@ public class NPC : MonoBehaviour
 
         if (npcType == PlayerType.NONE)
         {
-            id = UnityEngine.Random.Range(0, NPCDresser.getNPCGGrisAmount());
+            id = UnityEngine.Random.Range(0, NPCDresser.getNPCGrisAmount());
             spriteLeft = NPCDresser.getNPCGrisLeft(id);
             spriteRight = NPCDresser.getNPCGrisRight(id);
             spriteMid = NPCDresser.getNPCGrisMid(id);

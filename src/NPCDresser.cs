@@ -76,7 +76,7 @@ public class NPCDresser : MonoBehaviour {
 	/// Grey has three figures per facing while disco and glam have four, so indices from one theme
 	/// can't be reused for another.
 	/// </summary>
-	public static int getNPCGGrisAmount(){
+	public static int getNPCGrisAmount(){
 		if (NPCGrisMid == null) {
 			NPCGrisMid = new List<Sprite> ();
 			NPCGrisMid.Add (Resources.Load<Sprite> ("NPCSGris/NPC_gris_01_mid"));

@@ -75,13 +75,13 @@ public class PowerUpSpawner : MonoBehaviour {
         switch (UnityEngine.Random.Range(0, length)) {
             
             case (int)PowerUp.Battery:
-                GameObject shipGO = Instantiate(BatteryPrefab);
-                shipGO.transform.position = GlobalValues.getRandomPosition();
+                GameObject batteryGO = Instantiate(BatteryPrefab);
+                batteryGO.transform.position = GlobalValues.getRandomPosition();
                 break;
             
             case (int)PowerUp.Roller:
-                GameObject shipGO2 = Instantiate(RollerPrefab);
-                shipGO2.transform.position = GlobalValues.getRandomPosition();
+                GameObject rollerGO = Instantiate(RollerPrefab);
+                rollerGO.transform.position = GlobalValues.getRandomPosition();
                 break;
         }
         
