@@ -123,17 +123,17 @@ public class GameController : MonoBehaviour
         // Bars compare only the two sides, so grey dancers are left out. The 0.001 stops a divide
         // by zero before anyone converts. Pop 3, Glam 1 gives 3 / 4.001 ≈ 0.75.
         float total = scorePop + scoreGlam + 0.001f;
-        popBar.fillAmount = ((float)scorePop / (float)total);
-        glamBar.fillAmount = ((float)scoreGlam / (float)total);
+        popBar.fillAmount = scorePop / total;
+        glamBar.fillAmount = scoreGlam / total;
 
         // Floor, particles and music use the share of every dancer, grey included. Pop 2, Glam 1,
         // grey 7 gives a Pop floor of 0.2.
         float totalDiscoFloor = scorePop + scoreGlam + scoreGrey;
 
-        popBg.fillAmount = ((float)scorePop / (float)totalDiscoFloor);
-        popFloor1.fillAmount = ((float)scorePop / (float)totalDiscoFloor);
-        popFloor2.fillAmount = ((float)scorePop / (float)totalDiscoFloor);
-        glamBg.fillAmount = ((float)scoreGlam / (float)totalDiscoFloor);
+        popBg.fillAmount = scorePop / totalDiscoFloor;
+        popFloor1.fillAmount = scorePop / totalDiscoFloor;
+        popFloor2.fillAmount = scorePop / totalDiscoFloor;
+        glamBg.fillAmount = scoreGlam / totalDiscoFloor;
 
         // Each side's particles show while it holds at least a third of the dancers.
         if (popBg.fillAmount >= 0.33f)
@@ -167,7 +167,7 @@ public class GameController : MonoBehaviour
         }
 
         // Each track's volume is its side's share, so the three volumes add up to 1.
-        soundManager.setSongVolumes(((float)scorePop / (float)totalDiscoFloor), ((float)scoreGlam / (float)totalDiscoFloor), ((float)scoreGrey / (float)totalDiscoFloor));
+        soundManager.setSongVolumes(scorePop / totalDiscoFloor, scoreGlam / totalDiscoFloor, scoreGrey / totalDiscoFloor);
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ public class NPC : MonoBehaviour
         initNPCDresser();
 
         // The sprite array is indexed by the PlayerType value and needs one entry for each value.
-        healthImage.sprite = healthBarSprites[((int)npcType)];
+        healthImage.sprite = healthBarSprites[(int)npcType];
 
         setNewTarget();
 
@@ -157,7 +157,7 @@ public class NPC : MonoBehaviour
                 // The type changes before the bar sprite is set, so the bar takes the new side's
                 // colour. EndConquering then sends the dancer walking again.
                 changeNpcType(conqueringType);
-                healthImage.sprite = healthBarSprites[((int)npcType)];
+                healthImage.sprite = healthBarSprites[(int)npcType];
                 EndConquering();
             }
         }
@@ -219,7 +219,7 @@ public class NPC : MonoBehaviour
     public void ReceiveUlti(PlayerType _playerType)
     {
         changeNpcType(_playerType);
-        healthImage.sprite = healthBarSprites[((int)npcType)];
+        healthImage.sprite = healthBarSprites[(int)npcType];
         setNewTarget();
     }
 
