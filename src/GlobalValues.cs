@@ -3,7 +3,7 @@ using System;
 
 /// <summary>
 /// Tuning values. The MIN and MAX bounds are the floor area, in world units, where dancers pick
-/// their targets.
+/// their targets and the box the players move in.
 /// </summary>
 public class GlobalValues : MonoBehaviour
 {

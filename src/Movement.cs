@@ -95,7 +95,7 @@ public class Movement : MonoBehaviour {
         }
         //movimiento horizontales
         if (Input.GetKey(Right)&&!musicON) {
-            if (rb.position.x < 7.8f) {
+            if (rb.position.x < GlobalValues.MAX_X) {
                 if (rollerON) {
                     transform.Translate(Vector2.right * rollerSpeed * Time.deltaTime);
                 } else {
@@ -108,7 +108,7 @@ public class Movement : MonoBehaviour {
 
 		if (Input.GetKey(Left)&&!musicON)
         {
-            if (rb.position.x > -7.8f) {
+            if (rb.position.x > GlobalValues.MIN_X) {
                 if (rollerON) {
                     transform.Translate((-Vector2.right) * rollerSpeed * Time.deltaTime);
                 } else {
@@ -125,7 +125,7 @@ public class Movement : MonoBehaviour {
 		if (Input.GetKey(Up) && !musicON) 
         {
             // The vertical limits are not symmetric: up to 2.8, down to -4.
-            if (rb.position.y < 2.8f) {
+            if (rb.position.y < GlobalValues.MAX_Y) {
                 if (rollerON) {
                     transform.Translate(Vector2.up * rollerSpeed * Time.deltaTime);
                 } else {
@@ -136,7 +136,7 @@ public class Movement : MonoBehaviour {
 
 		if (Input.GetKey(Down) && !musicON) 
         {
-            if (rb.position.y > -4f) {
+            if (rb.position.y > GlobalValues.MIN_Y) {
                 if (rollerON) {
                     transform.Translate((-Vector2.up) * rollerSpeed * Time.deltaTime);
                 } else {
@@ -161,7 +161,7 @@ public class Movement : MonoBehaviour {
 				Destroy(mzParticleGO);
 				mzParticleGO = null;
 			}
-			OverlapEndConquer(rb.transform.position, 1);
+			OverlapEndConquer(rb.transform.position, GlobalValues.CONQUEST_RADIUS);
 		}
 
 		//efecto de ondear, con temporizador para que el efecto se active y se desactive
@@ -176,28 +176,28 @@ public class Movement : MonoBehaviour {
 				mzParticleGO.transform.position = new Vector3(transform.position.x , transform.position.y, -10);
 			}
 
-            OverlapConquer(rb.transform.position, 1);
+            OverlapConquer(rb.transform.position, GlobalValues.CONQUEST_RADIUS);
 
             // The drain is per frame, not scaled by deltaTime, so it runs faster at higher frame
             // rates. At 0.01 net of the 0.002 refill, a full bar lasts about 125 frames.
-            musicBar.fillAmount -= 0.01f; //bajar y comprobar la bar de musica. Cuando acaba quitar efecto belonging
+            musicBar.fillAmount -= GlobalValues.PLAYER_CONQUEST_SPEED; //bajar y comprobar la bar de musica. Cuando acaba quitar efecto belonging
 		} 
         //el relleno esta lleno?
         if (musicBar.fillAmount <= 1) {
-            musicBar.fillAmount += 0.002f;
-            if (musicBlock && musicBar.fillAmount >= 0.2f) {
+            musicBar.fillAmount += GlobalValues.PLAYER_CONQUEST_RECHARGE_SPEED;
+            if (musicBlock && musicBar.fillAmount >= GlobalValues.MINIMUM_CONQUEST_ZONE) {
                 musicBlock = false;
             }
         }
         //se empieza a rellenar y se acaba de usar la musica
         if (musicBar.fillAmount <= 0.005f) {
-			OverlapEndConquer(rb.transform.position, 1);
+			OverlapEndConquer(rb.transform.position, GlobalValues.CONQUEST_RADIUS);
             musicZone.SetActive(false);
 			musicON = false;
 			checkCombo(); //comprobar combo por gastarse la barra
             musicBlock = true;
         }
-        if (musicBar.fillAmount >= 0.2) {
+        if (musicBar.fillAmount >= GlobalValues.MINIMUM_CONQUEST_ZONE) {
             musicBlock = false;
         }
 
@@ -252,7 +252,7 @@ public class Movement : MonoBehaviour {
 	IEnumerator waitAndConqUlti(){
 		//ESPERAR 
 		yield return new WaitForSeconds(0.3f);
-		OverlapUlti(rb.transform.position, 2.5f);
+		OverlapUlti(rb.transform.position, GlobalValues.ULTI_RADIUS);
 	}
 
     /// <summary>

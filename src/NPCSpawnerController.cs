@@ -32,7 +32,7 @@ public class NPCSpawnerController : MonoBehaviour {
 	/// </summary>
 	public void StartGame() {
         counting = true;
-        for (int i = 0; i < 10; i++) {
+        for (int i = 0; i < GlobalValues.INIT_NPCS; i++) {
             SpawnNPC();
         }
     }
@@ -40,10 +40,10 @@ public class NPCSpawnerController : MonoBehaviour {
 	void Update () {
         if (gameActive) {
             timeCounter += Time.deltaTime;
-            if (timeCounter >= 3.0f) {
+            if (timeCounter >= GlobalValues.TIME_BETWEEN_NPCS) {
                 // Subtracting keeps the leftover time, e.g. 3.02 s leaves 0.02, so the average
                 // interval stays 3 s.
-                timeCounter -= 3.0f;
+                timeCounter -= GlobalValues.TIME_BETWEEN_NPCS;
                 SpawnNPC();
             }
         }

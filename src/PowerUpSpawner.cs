@@ -56,13 +56,13 @@ public class PowerUpSpawner : MonoBehaviour {
             // Every 6 seconds one spawns if fewer than about 5 are on the field. Subtracting 6
             // keeps leftover time; while capped the timer holds at 6, so a freed slot fills at
             // once and the next one 6 seconds later.
-            if (timeCounter >= 6f && powerupCounter <= 3f) {
-                timeCounter -= 6;
+            if (timeCounter >= GlobalValues.TIME_BETWEEN_POWERUP && powerupCounter <= 3f) {
+                timeCounter -= GlobalValues.TIME_BETWEEN_POWERUP;
                 funciona = true;
                 SpawnPowerUp();
                 powerupCounter++;
-            } else if (timeCounter > 6f) {
-                timeCounter = 6f;
+            } else if (timeCounter > GlobalValues.TIME_BETWEEN_POWERUP) {
+                timeCounter = GlobalValues.TIME_BETWEEN_POWERUP;
             }
             
         }

@@ -70,7 +70,7 @@ public class UIUltiButton : MonoBehaviour {
 	public void setEmpty(){
 		readyParticle.SetActive (false);
 		timeCounter = 0;
-		maxTime = 18;
+		maxTime = GlobalValues.PLAYER_ULTI_COOLDOWN;
 		// Before the game starts, the timer is reset but does not run. GameStarted starts it.
 		if (gameActive) {
 			recharging = true;
